@@ -60,7 +60,7 @@ namespace dal
         #region Delete
         public static bool Deletekecheng(Model.kecheng image)
         {
-            string a = "delete from  kecheng where FID=@id";
+            string a = "delete from  kecheng where id=@id";
             //做返回值且避免为0状态
             return DBHelper.ExecuteIsSuccess(CommandType.Text, a, new SqlParameter("@id", image.Sid));
         }

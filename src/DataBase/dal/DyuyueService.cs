@@ -35,7 +35,7 @@ namespace dal
         #region Delete
         public static bool Deletekecheng(kecheng image)
         {
-            string a = "delete from  kecheng where FID=@id";
+            string a = "delete from  kecheng where id=@id";
             //做返回值且避免为0状态
             return DBHelper.ExecuteIsSuccess(CommandType.Text, a, new SqlParameter("@id", image.Sid));
         }
