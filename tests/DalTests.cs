@@ -48,18 +48,19 @@ public class DalTests
     public void ReportsAreAddedSubmittedCommentedAndListedByClass()
     {
         string bj = NewName(), first = NewName(), second = NewName(), other = NewName(), gx = NewName();
+        string final = new string('f', 5000); // over 4000 characters, as nvarchar(max)
         Assert.True(baogService.Addbaog(new baog { Name = first, Ncontent = "draft", Npic = "a.png", Nbj = bj }));
         Assert.True(BLL.baogg.Addbao(new baog { Name = second, Ncontent = "done", Nbj = bj }));
         Assert.True(BLL.kechengbll.Addbao(new baog { Name = other, Nbj = NewName() }));
         int id = IdOf(baogService.Getkechengb(), first);
 
-        Assert.True(baogService.Updatekecheng(new baog { Sid = id, Name = first, Ncontent = "final" }));
+        Assert.True(baogService.Updatekecheng(new baog { Sid = id, Name = first, Ncontent = final }));
         Assert.True(baogService.Updatetj(new baog { Sid = id, Ntj = "submitted" }));
         Assert.True(baogService.Updatepy(new baog { Sid = id, Npy = "good work" }));
         Assert.True(baogService.Updategx(new baog { Sid = id, Ngx = gx }));
 
         baog report = baogService.Getkengcheng(id.ToString());
-        Assert.Equal(new[] { first, "final", "good work", "a.png" }, new[] { report.Name, report.Ncontent, report.Npy, report.Npic });
+        Assert.Equal(new[] { first, final, "good work", "a.png" }, new[] { report.Name, report.Ncontent, report.Npy, report.Npic });
         Assert.Equal("submitted", RowOf(baogService.Getkechengb(), first)["tj"]);
         Assert.Equal(first, baogService.Getkechenggx(new baog { Ngx = gx }).Rows.Cast<DataRow>().Single()["name"]);
         var names = baogService.Getkechengbj(new baog { Nbj = bj }).Rows.Cast<DataRow>().Select(r => (string)r["name"]).OrderBy(n => n);

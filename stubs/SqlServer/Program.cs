@@ -101,7 +101,7 @@ class Session
                 default: throw new NotSupportedException($"TDS message type {type} is not supported");
             }
         }
-        catch (Exception e) when (e is not IOException)
+        catch (Exception e)
         {
             output.SetLength(0);
             Error(e.Message);
