@@ -78,7 +78,7 @@ class Session
                     Flush();
                 }
             }
-            catch (Exception e) when (e is IOException || e is EndOfStreamException) { }
+            catch (IOException) { } // EndOfStreamException too: the client has gone
         }
     }
 
@@ -258,7 +258,7 @@ class Session
                 }
                 Done(done, 0x11, 0xC1, rows);
             }
-            catch (Exception e) when (e is SqliteException || e is FormatException || e is OverflowException)
+            catch (Exception e)
             {
                 output.SetLength(mark);
                 Error(e.Message);
