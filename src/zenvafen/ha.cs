@@ -24,6 +24,7 @@ public class ado1
         }
         catch (System.Exception)
         {
+            conn.Close();
             return false;
         }
     }
@@ -39,7 +40,16 @@ public class ado1
         SqlCommand sqlCmd = new SqlCommand(aaa, conn);
         conn.Open();
         //执行SQL语句select，返回一个SQLReader
-        SqlDataReader myReader = sqlCmd.ExecuteReader();
+        SqlDataReader myReader;
+        try
+        {
+            myReader = sqlCmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+        }
+        catch (System.Exception)
+        {
+            conn.Close();
+            throw;
+        }
         return myReader;
     }
     private string fid;
