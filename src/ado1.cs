@@ -31,13 +31,13 @@ public class ado1
     /// <summary>
     /// 执行sql语句 原来函数
     /// </summary>
-    public SqlDataReader aaaa(string aaa)
+    public SqlDataReader aaaa(string squerystring)
     {
         //使用Connection类连接到数据源           
         SqlConnection conn;
         conn = new SqlConnection(ConfigurationManager.AppSettings["Connection"]);
         //建立连接
-        SqlCommand sqlCmd = new SqlCommand(aaa, conn);
+        SqlCommand sqlCmd = new SqlCommand(squerystring, conn);
         conn.Open();
         //执行SQL语句select，返回一个SQLReader
         SqlDataReader myReader;

@@ -4,9 +4,9 @@ namespace BLL
 {
     public class baogg
     {
-        public static bool Addbao(baog student)
+        public static bool Addbao(baog baogao)
         {
-            return dal.baogService.Addbaog(student);
+            return dal.baogService.Addbaog(baogao);
         }
     }
 }

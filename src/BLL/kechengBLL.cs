@@ -3,9 +3,9 @@ namespace BLL
     public class kechengbll
     {
 
-        public static bool Addbao(Model.baog student)
+        public static bool Addbao(Model.baog baogao)
         {
-            return dal.baogService.Addbaog(student);
+            return dal.baogService.Addbaog(baogao);
         }
         public static Model.kecheng Getkengcheng(string id)
         {

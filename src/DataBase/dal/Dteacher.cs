@@ -8,14 +8,14 @@ namespace dal
         public class teaService
         {
             #region Insert
-            public static bool AddStu(teacher student)
+            public static bool AddStu(teacher tea)
             {
                 string a = "insert into teacher (name,pwd)"
                     + "values(@name,@pwd)";
                 //做返回值且避免为0状态
                 return DBHelper.ExecuteIsSuccess(CommandType.Text, a,
-                    new SqlParameter("@name", student.Name ?? ""),
-                    new SqlParameter("@pwd", student.Pwd ?? ""));
+                    new SqlParameter("@name", tea.Name ?? ""),
+                    new SqlParameter("@pwd", tea.Pwd ?? ""));
             }
             #endregion
 
